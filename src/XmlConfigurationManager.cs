@@ -1,0 +1,23 @@
+/*
+ * Parses the configuration XML once at construction and exposes its root element to subclasses,
+ * which look up their sections as children of that root.
+ */
+using System.Xml.Linq;
+
+namespace Prinerio.Storefront.Connector.InriverPmc.Import.Extensions
+{
+    public abstract class XmlConfigurationManager
+    {
+        protected XmlConfigurationManager(string xmlConfiguration)
+        {
+            Document = LoadConfig(xmlConfiguration).Root;
+        }
+
+        protected XElement Document { get; private set; }
+
+        protected XDocument LoadConfig(string xmlConfiguration)
+        {
+            return XDocument.Parse(xmlConfiguration);
+        }
+    }
+}
