@@ -32,16 +32,16 @@ namespace Prinerio.Storefront.Connector.InriverPmc.Import.Extensions
         {
             if (loggingEvent.Level == log4net.Core.Level.Error)
             {
-                LogError(loggingEvent.RenderedMessage);
+                LogError("{0}", loggingEvent.RenderedMessage);
             }
             else if (loggingEvent.Level == log4net.Core.Level.Debug)
             {
-                LogDebug(loggingEvent.RenderedMessage);
+                LogDebug("{0}", loggingEvent.RenderedMessage);
             }
             else
             {
                 // Info, Warn, Fatal and any custom level all end up as Info in the host log.
-                LogInfo(loggingEvent.RenderedMessage);
+                LogInfo("{0}", loggingEvent.RenderedMessage);
             }
         }
 

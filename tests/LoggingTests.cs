@@ -45,13 +45,13 @@ namespace Prinerio.Storefront.Connector.InriverPmc.Import.Extensions.Tests
             {
                 var factory = new PmcLoggerFactory(context, configurations);
                 var progress = factory.CreateProgressLogger();
-                progress.Error("failed");
+                progress.Error("failed {id}");
                 progress.Debug("detail");
                 progress.Warn("careful");
                 factory.CreateProfilingReportLogger().Info("took 1s");
             });
 
-            Assert.Equal(string.Join(Environment.NewLine, "Error: failed", "Debug: detail", "Info: careful", "Info: took 1s", ""), log);
+            Assert.Equal(string.Join(Environment.NewLine, "Error: failed {id}", "Debug: detail", "Info: careful", "Info: took 1s", ""), log);
         }
     }
 }
