@@ -191,9 +191,9 @@ namespace Prinerio.Storefront.Connector.InriverPmc.Import.Extensions
 
                     // Elements("channels").Elements() concatenates the children of every channels
                     // element, so a module with no channels element gets an empty list.
-                    foreach (var channelsElement in moduleElement.Elements("channels").Elements())
+                    foreach (var channelElement in moduleElement.Elements("channels").Elements())
                     {
-                        var storeId = channelsElement.Attribute("storeId").Value;
+                        var storeId = channelElement.Attribute("storeId").Value;
                         var languages = new List<ILanguageConfiguration>();
 
                         var channelConfiguration = new CloudChannelConfiguration
@@ -202,13 +202,11 @@ namespace Prinerio.Storefront.Connector.InriverPmc.Import.Extensions
                             Languages = languages
                         };
 
-                        foreach (var languagesElement in channelsElement.Elements("languages").Elements())
+                        foreach (var languageElement in channelElement.Elements("languages").Elements())
                         {
-                            // This needs a separate local because C# forbids redeclaring the outer
-                            // loop's name variable inside this nested scope.
-                            var name2 = languagesElement.Attribute("name").Value;
+                            var languageName = languageElement.Attribute("name").Value;
 
-                            languages.Add(new CloudLanguageConfiguration { Name = name2 });
+                            languages.Add(new CloudLanguageConfiguration { Name = languageName });
                         }
                         channelConfiguration.Languages = languages;
                         channels.Add(channelConfiguration);
