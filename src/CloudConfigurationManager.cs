@@ -208,7 +208,6 @@ namespace Prinerio.Storefront.Connector.InriverPmc.Import.Extensions
 
                             languages.Add(new CloudLanguageConfiguration { Name = languageName });
                         }
-                        channelConfiguration.Languages = languages;
                         channels.Add(channelConfiguration);
                     }
 
