@@ -239,7 +239,7 @@ namespace Prinerio.Storefront.Connector.InriverPmc.Import.Extensions
             throw new System.InvalidOperationException("configuration is missing a 'pipelineSettings' element.");
         }
 
-        public Prinerio.Storefront.Connector.Common.Settings.IStagingApiSettings GetStagingApiSettings()
+        public IStagingApiSettings GetStagingApiSettings()
         {
             throw new System.NotImplementedException();
         }
