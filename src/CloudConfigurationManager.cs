@@ -29,7 +29,7 @@ namespace Prinerio.Storefront.Connector.InriverPmc.Import.Extensions
         {
             // Element looks only at direct children of the configuration's root, so a section
             // nested deeper is not found.
-            var cloudStorageElement = Document.Element("cloudStorage");
+            var cloudStorageElement = Root.Element("cloudStorage");
 
             // Without a cloudStorage element this returns null, so callers must check the result
             // before using it.
@@ -52,7 +52,7 @@ namespace Prinerio.Storefront.Connector.InriverPmc.Import.Extensions
 
         public IDatabaseStagingSettings GetDatabaseStagingSettings()
         {
-            var databaseStagingElement = Document.Element("databaseStaging");
+            var databaseStagingElement = Root.Element("databaseStaging");
 
             if (databaseStagingElement != null)
             {
@@ -80,7 +80,7 @@ namespace Prinerio.Storefront.Connector.InriverPmc.Import.Extensions
 
         public IReadOnlyCollection<IFileSystemMediaDownloaderConfiguration> GetFileSystemMediaDownloaderConfigurations()
         {
-            var fileSystemDownloaderElement = Document.Element("fileSystemMediaDownloader");
+            var fileSystemDownloaderElement = Root.Element("fileSystemMediaDownloader");
             var configurations = new List<IFileSystemMediaDownloaderConfiguration>();
 
             if (fileSystemDownloaderElement != null)
@@ -107,7 +107,7 @@ namespace Prinerio.Storefront.Connector.InriverPmc.Import.Extensions
 
         public IFileSystemStorageConfiguration GetFileSystemStorageConfiguration()
         {
-            var fileSystemStorageElement = Document.Element("fileSystemStorage");
+            var fileSystemStorageElement = Root.Element("fileSystemStorage");
 
             if (fileSystemStorageElement != null)
             {
@@ -128,7 +128,7 @@ namespace Prinerio.Storefront.Connector.InriverPmc.Import.Extensions
 
         public IReadOnlyCollection<IHttpMediaDownloaderConfiguration> GetHttpMediaDownloaderConfigurations()
         {
-            var httpDownloaderElement = Document.Element("httpMediaDownloader");
+            var httpDownloaderElement = Root.Element("httpMediaDownloader");
             var configurations = new List<IHttpMediaDownloaderConfiguration>();
 
             if (httpDownloaderElement != null)
@@ -166,7 +166,7 @@ namespace Prinerio.Storefront.Connector.InriverPmc.Import.Extensions
 
         public IReadOnlyCollection<IModuleConfiguration> GetModuleConfigurations()
         {
-            var modulesElement = Document.Element("modules");
+            var modulesElement = Root.Element("modules");
             var moduleConfigurations = new List<IModuleConfiguration>();
 
             if (modulesElement != null)
@@ -220,7 +220,7 @@ namespace Prinerio.Storefront.Connector.InriverPmc.Import.Extensions
 
         public IPipelineSettings GetPipelineSettings()
         {
-            var pipelineSettingsElement = Document.Element("pipelineSettings");
+            var pipelineSettingsElement = Root.Element("pipelineSettings");
 
             if (pipelineSettingsElement != null)
             {

@@ -10,10 +10,10 @@ namespace Prinerio.Storefront.Connector.InriverPmc.Import.Extensions
     {
         protected XmlConfigurationManager(string xmlConfiguration)
         {
-            Document = LoadConfig(xmlConfiguration).Root;
+            Root = LoadConfig(xmlConfiguration).Root;
         }
 
-        protected XElement Document { get; private set; }
+        protected XElement Root { get; private set; }
 
         protected XDocument LoadConfig(string xmlConfiguration)
         {
